@@ -1,0 +1,8 @@
+namespace Telerik.AI.SmartComponents.Extensions
+{
+    public enum ColumnInfoType
+    {
+        Simple,
+        FullHierarchy
+    }
+}
