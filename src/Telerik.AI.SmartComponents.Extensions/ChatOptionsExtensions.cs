@@ -116,7 +116,7 @@ public static class ChatOptionsExtensions
 
         var prompt = string.Join(
             " ",
-            "Get the select cells descriptor for the given field, operator and value.\r\n            If the user's request is about cell selection an \r\n            item, this tool will be called.",
+            $"Get the select cells descriptor for the given field, operator and value.\r\n            If the user's request is about cell selection an \r\n            item, this tool will be called. Current date and time is {currentDateTime}.",
             "Allowed values for the Field parameter: " + string.Join(", ", columns.Select(c => c.Field).ToArray()) + ".",
             "Allowed values for the LogicalOperator parameter: and, or.",
             "Allowed values for the FilterOperator parameter: " + filterOperators,

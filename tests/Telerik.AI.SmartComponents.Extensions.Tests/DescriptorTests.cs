@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text.Json;
 using Xunit;
 
@@ -46,6 +47,22 @@ public class DescriptorTests
     public void Filter_ParsesTheValueByOperator(FilterOperator filterOperator, string value, object expected)
     {
         Assert.Equal(expected, new Filter("Field", filterOperator, value).Value);
+    }
+
+    [Fact]
+    public void Filter_ParsesNumbersAlikeInEveryCulture()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Assert.Equal(2.25, new Filter("Price", FilterOperator.EqualTo, "2.25").Value);
+            Assert.Equal(1.5, new Filter("Price", FilterOperator.GreaterThan, "1.5").Value);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Theory]

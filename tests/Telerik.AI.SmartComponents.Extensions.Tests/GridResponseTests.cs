@@ -107,6 +107,21 @@ public class GridResponseTests
         Assert.Equal(json, JsonSerializer.Serialize(read, Web));
     }
 
+    [Fact]
+    public void GridAIResponseFilterConverter_ReadsNestedGroups()
+    {
+        var options = new JsonSerializerOptions { Converters = { new GridAIResponseFilterConverter() } };
+
+        var filter = JsonSerializer.Deserialize<CompositeFilter>(
+            """{"logic": "and", "filters": [{"field": "City", "operator": "equalto", "value": "Berlin"}, {"logic": "or", "filters": [{"field": "Age", "operator": "lt", "value": 18}, {"field": "Age", "operator": "gt", "value": 65}]}]}""",
+            options)!;
+
+        Assert.Equal("Berlin", Assert.IsType<Filter>(filter.Filters[0]).Value);
+        var nested = Assert.IsType<CompositeFilter>(filter.Filters[1]);
+        Assert.Equal(FilterCompositionLogicalOperator.Or, nested.LogicalOperator);
+        Assert.Equal([18, 65], nested.Filters.Cast<Filter>().Select(f => f.Value));
+    }
+
     [Theory]
     [InlineData("""[{"message": "no type"}]""", "Missing 'type' property in Command JSON")]
     [InlineData("""[{"type": "GridZoom", "message": "zoom"}]""", "Unknown command type: GridZoom")]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Telerik.AI.SmartComponents.Extensions;
 
@@ -27,9 +28,9 @@ public class Filter
             case FilterOperator.NotEqualTo:
                 if (bool.TryParse(value, out var boolVal))
                     return boolVal;
-                if (double.TryParse(value, out var numVal))
+                if (double.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out var numVal))
                     return numVal;
-                if (DateTime.TryParse(value, out var dateVal))
+                if (DateTime.TryParse(value, CultureInfo.InvariantCulture, DateTimeStyles.None, out var dateVal))
                     return dateVal.ToString("o");
                 return value;
 
@@ -37,9 +38,9 @@ public class Filter
             case FilterOperator.GreaterThanOrEqual:
             case FilterOperator.LessThan:
             case FilterOperator.LessThanOrEqual:
-                if (double.TryParse(value, out var doubleVal))
+                if (double.TryParse(value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out var doubleVal))
                     return doubleVal;
-                if (DateTime.TryParse(value, out var dateDoubleVal))
+                if (DateTime.TryParse(value, CultureInfo.InvariantCulture, DateTimeStyles.None, out var dateDoubleVal))
                     return dateDoubleVal.ToString("o");
                 return value;
                 

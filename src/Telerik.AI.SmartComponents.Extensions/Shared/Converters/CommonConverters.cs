@@ -44,7 +44,7 @@ internal static class CommonConverters
         JsonValueKind.Number when element.TryGetDouble(out var doubleValue) => doubleValue,
         JsonValueKind.Number when element.TryGetDecimal(out var decimalValue) => decimalValue,
         JsonValueKind.Number when element.TryGetSingle(out var floatValue) => floatValue,
-        JsonValueKind.String when DateTime.TryParse(element.GetString(), out var dateValue) => dateValue,
+        JsonValueKind.String when element.TryGetDateTime(out var dateValue) => dateValue,
         JsonValueKind.String => element.GetString(),
         JsonValueKind.True or JsonValueKind.False => element.GetBoolean(),
         JsonValueKind.Undefined or JsonValueKind.Null => null,
@@ -86,7 +86,7 @@ internal static class CommonConverters
         {
             foreach (var filterElement in filtersProp.EnumerateArray())
             {
-                var filter = DeserializeFilter(filterElement);
+                object filter = filterElement.TryGetProperty("filters", out _) ? DeserializeCompositeFilter(filterElement)! : DeserializeFilter(filterElement);
                 compositeFilter.Filters.Add(filter);
             }
         }
