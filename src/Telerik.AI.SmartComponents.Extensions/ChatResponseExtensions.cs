@@ -25,14 +25,14 @@ namespace Telerik.AI.SmartComponents.Extensions
 
                 if (argumentsDictionary != null)
                 {
-                    if (argumentsDictionary.TryGetValue("Field", out var fieldEnumerate))
+                    if (argumentsDictionary.TryGetValue("Field", out var fieldElement))
                     {
-                        field = fieldEnumerate?.ToString() ?? string.Empty;
+                        field = fieldElement?.ToString() ?? string.Empty;
                     }
 
-                    if (argumentsDictionary.TryGetValue("Direction", out var directionEnumerate))
+                    if (argumentsDictionary.TryGetValue("Direction", out var directionElement))
                     {
-                        direction = directionEnumerate?.ToString() ?? string.Empty;
+                        direction = directionElement?.ToString() ?? string.Empty;
                     }
                 }
 
@@ -348,9 +348,9 @@ namespace Telerik.AI.SmartComponents.Extensions
                 var pageNumber = 1;
                 
                 if (argumentsDictionary != null && 
-                    argumentsDictionary.TryGetValue("PageNumber", out var pageNumberEnumerate))
+                    argumentsDictionary.TryGetValue("PageNumber", out var pageNumberElement))
                 {
-                    var pageNumberString = pageNumberEnumerate?.ToString();
+                    var pageNumberString = pageNumberElement?.ToString();
                     if (int.TryParse(pageNumberString, out var parsedPageNumber))
                     {
                         pageNumber = Math.Max(1, parsedPageNumber);
@@ -379,9 +379,9 @@ namespace Telerik.AI.SmartComponents.Extensions
                 var pageSize = 10;
                 
                 if (argumentsDictionary != null && 
-                    argumentsDictionary.TryGetValue("Size", out var sizeEnumerate))
+                    argumentsDictionary.TryGetValue("Size", out var sizeElement))
                 {
-                    var sizeString = sizeEnumerate?.ToString();
+                    var sizeString = sizeElement?.ToString();
                     if (int.TryParse(sizeString, out var parsedSize))
                     {
                         pageSize = Math.Max(1, parsedSize);
@@ -412,14 +412,14 @@ namespace Telerik.AI.SmartComponents.Extensions
                 
                 if (argumentsDictionary != null)
                 {
-                    if (argumentsDictionary.TryGetValue("Id", out var idEnumerate))
+                    if (argumentsDictionary.TryGetValue("Id", out var idElement))
                     {
-                        columnId = idEnumerate?.ToString() ?? string.Empty;
+                        columnId = idElement?.ToString() ?? string.Empty;
                     }
 
-                    if (argumentsDictionary.TryGetValue("Position", out var positionEnumerate))
+                    if (argumentsDictionary.TryGetValue("Position", out var positionElement))
                     {
-                        var positionString = positionEnumerate?.ToString();
+                        var positionString = positionElement?.ToString();
                         if (int.TryParse(positionString, out var parsedPosition))
                         {
                             newIndex = Math.Max(0, parsedPosition - 1);
