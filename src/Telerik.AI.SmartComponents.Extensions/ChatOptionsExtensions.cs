@@ -101,7 +101,7 @@ public static class ChatOptionsExtensions
 
     public static AIFunction GetSelectDescriptor(List<GridAIColumn> columns)
     {
-        string getValuesDescription = ValuesDescriptions.GetValuesDescription
+        string valuesDescription = ValuesDescriptions.GetValuesDescription
         (
             columns,
         "The value that determines which items to filter and highlight. For example, 'John', 30, etc.",
@@ -120,7 +120,7 @@ public static class ChatOptionsExtensions
             "Allowed values for the Field parameter: " + string.Join(", ", columns.Select(c => c.Field).ToArray()) + ".",
             "Allowed values for the LogicalOperator parameter: and, or.",
             "Allowed values for the FilterOperator parameter: " + filterOperators,
-            "Value parameter: " + getValuesDescription,
+            "Value parameter: " + valuesDescription,
             "Allowed values for the Cell parameter: " + string.Join(", ", columns.Select(c => c.Field).ToArray()) + "."
         );
 

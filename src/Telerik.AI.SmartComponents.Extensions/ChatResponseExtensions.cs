@@ -720,8 +720,8 @@ namespace Telerik.AI.SmartComponents.Extensions
 
         private static void ProcessSortFunction(FunctionCallContent functionCall, GridAIResponse commandResponse, IMessageTemplates messages)
         {
-            var (sortDescriptors, message) = GetToolCallSortContent(functionCall, messages);
-            commandResponse.AddCommand(new GridSortCommand(sortDescriptors, message));
+            var (sortDescriptor, message) = GetToolCallSortContent(functionCall, messages);
+            commandResponse.AddCommand(new GridSortCommand(sortDescriptor, message));
         }
 
         private static void ProcessFilterFunction(FunctionCallContent functionCall, GridAIResponse commandResponse, IMessageTemplates messages, GridCommandState commandState)

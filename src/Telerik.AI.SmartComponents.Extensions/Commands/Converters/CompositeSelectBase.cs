@@ -76,9 +76,9 @@ public abstract class CompositeSelectBase
                     nestedObject["operator"] = filter.Operator.ToString().ToLowerInvariant();
                     nestedObject["value"] = filter.Value;
                 }
-                else if (fd is CompositeSelectBase compositeFilter)
+                else if (fd is CompositeSelectBase compositeSelect)
                 {
-                    return compositeFilter.Serialize(nestedObject);
+                    return compositeSelect.Serialize(nestedObject);
                 }
 
                 return nestedObject;

@@ -9,7 +9,7 @@ internal class GridAIResponseFilterConverter : JsonConverter<CompositeFilter>
     public override CompositeFilter? Read(ref Utf8JsonReader reader, Type typeToConvert, JsonSerializerOptions options)
     {
         using var doc = JsonDocument.ParseValue(ref reader);
-        return DeserializeFilter(doc.RootElement);
+        return DeserializeCompositeFilter(doc.RootElement);
     }
 
     public override void Write(Utf8JsonWriter writer, CompositeFilter value, JsonSerializerOptions options)
@@ -21,5 +21,5 @@ internal class GridAIResponseFilterConverter : JsonConverter<CompositeFilter>
         JsonSerializer.Serialize(writer, value, newOptions);
     }
 
-    private static CompositeFilter? DeserializeFilter(JsonElement filterElement) => CommonConverters.DeserializeCompositeFilter(filterElement);
+    private static CompositeFilter? DeserializeCompositeFilter(JsonElement filterElement) => CommonConverters.DeserializeCompositeFilter(filterElement);
 }
